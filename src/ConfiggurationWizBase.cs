@@ -296,18 +296,18 @@ namespace ConfigurationWizard
                 }
                 else if (m.Msg == 1229)
                 {
-                    string param = Marshal.PtrToStringUni(new IntPtr(m.LParam.ToInt32()));
+                    string param = Marshal.PtrToStringUni(m.LParam);
                     handleAccountInfo(param);
 
                 }
                 else if (m.Msg == 1231)
                 {
-                    IntPtr MessageParam = new IntPtr(m.LParam.ToInt32());
+                    IntPtr MessageParam = m.LParam;
                     CtxCompanyName = Marshal.PtrToStringUni(MessageParam);
                 }
                 else if (m.Msg == 1233)
                 {
-                    IntPtr MessageParam = new IntPtr(m.LParam.ToInt32());
+                    IntPtr MessageParam = m.LParam;
                     CertCommonName = Marshal.PtrToStringUni(MessageParam);
                 }
                 else if (m.Msg == 1228)
@@ -531,8 +531,9 @@ namespace ConfigurationWizard
         }
         public void refreshDialogHieght(int height)
         {
-            // The form is the page height plus the bottom panel. For example, 325 + 48 gives 373.
-            this.Size = new Size(this.Width, height + bottompanel.Height);
+            // The client area is the page height plus the bottom panel. For example, 325 + 48 gives
+            // 373.
+            this.ClientSize = new Size(this.ClientSize.Width, height + bottompanel.Height);
             pagePanel.Size = new Size(pagePanel.Width, height);
             pagePanel.Refresh();
         }

@@ -25,7 +25,7 @@ namespace ConfigurationWizard
         {
             InitializeComponent();
             Size = new System.Drawing.Size(Width, Height);
-            BackColor = FirstPage.PanelBackCol;
+            BackColor = Installer.PanelBackCol;
         }
 
         /// <summary>
@@ -138,14 +138,6 @@ namespace ConfigurationWizard
             Process.Start("shutdown.exe", "-r -t 00");
         }
 
-        private void FinishPage_Load(object sender, EventArgs e)
-        {
-            Hide();
-
-            if (processCancel())
-                ParentWizardForm.handleClose();
-        }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -214,7 +206,6 @@ namespace ConfigurationWizard
             this.Margin = new System.Windows.Forms.Padding(4);
             this.MaximumSize = new System.Drawing.Size(485, 325);
             this.Name = "FinishPage";
-            this.Load += new System.EventHandler(this.FinishPage_Load);
             this.Controls.SetChildIndex(this.FinishMessage, 0);
             this.Controls.SetChildIndex(this.FinishImage, 0);
             this.Controls.SetChildIndex(this.warningDes, 0);

@@ -32,7 +32,7 @@ namespace ConfigurationWizard
             // 
             this.InstallerDescription.AutoSize = true;
             this.InstallerDescription.BackColor = System.Drawing.Color.Transparent;
-            this.InstallerDescription.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(3)))), ((int)(((byte)(51)))));
+            this.InstallerDescription.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(3)))), ((int)(((byte)(51)))));
             this.InstallerDescription.Font = new System.Drawing.Font("Segoe UI", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.InstallerDescription.Location = new System.Drawing.Point(117, 171);
             this.InstallerDescription.Name = "InstallerDescription";
@@ -43,7 +43,7 @@ namespace ConfigurationWizard
             // 
             this.InstalledMessage.AutoSize = true;
             this.InstalledMessage.BackColor = System.Drawing.Color.Transparent;
-            this.InstalledMessage.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(3)))), ((int)(((byte)(51)))));
+            this.InstalledMessage.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(3)))), ((int)(((byte)(51)))));
             this.InstalledMessage.Font = new System.Drawing.Font("Segoe UI", 16F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.InstalledMessage.Location = new System.Drawing.Point(117, 131);
             this.InstalledMessage.Name = "InstalledMessage";

@@ -91,9 +91,8 @@ namespace ConfigurationWizard
 
                 
                 Application.EnableVisualStyles();
-                // These calls must come before the first form is created, or the settings do not
-                // take effect.
-                Application.SetHighDpiMode(HighDpiMode.SystemAware);
+                // This call must come before the first form is created, or the setting does not
+                // take effect. System DPI awareness is declared in app.manifest.
                 Application.SetCompatibleTextRenderingDefault(false);
                 ConfiggurationWizBase wb = new ConfiggurationWizBase();
                 

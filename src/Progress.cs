@@ -8,7 +8,7 @@ namespace ConfigurationWizard
 {
     public partial class Progress : BasePage
     {
-        public Progress(ConfiggurationWizBase parent, BasePage.WizardPageType pageType)
+        public Progress(ConfiggurationWizBase parent, WizardPageType pageType)
             : base(parent, pageType)
         {
             InitPage();
