@@ -213,7 +213,7 @@ namespace ConfigurationWizard
 
         // Under Mono a window message reaches the window's queue through WinForms' own driver.
         // The text and results posted are left for the wizard to read.
-        private static void Post(int message, IntPtr lParam)
+        internal static void Post(int message, IntPtr lParam)
         {
             Assembly winForms = typeof(Form).Assembly;
             Type msg = winForms.GetType("System.Windows.Forms.Msg");

@@ -237,7 +237,8 @@ namespace ConfigurationWizard.Resource {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to An account is already added to {0}, or adding accounts is not allowed..
+        ///   Looks up a localized string similar to An account is already added to {0},
+        ///or adding accounts is not allowed..
         /// </summary>
         internal static string InstallerDescription_when_account_added_Text {
             get {
