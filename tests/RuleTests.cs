@@ -50,41 +50,32 @@ namespace ConfigurationWizard.Tests
         }
 
         [Fact]
-        public void Progress_OnlyOneTo99MoveTheBarAnd100Completes()
+        public void Progress_OnlyOneTo99MoveTheBar_100CompletesAndUpdaterErrorWarns()
         {
-            Show();
-            wizard.PageChain.PageTobeskiped(WizardPageType.Start);
-            wizard.PageChain.PageTobeskiped(WizardPageType.AccountInfo);
-            wizard.NextPage();
-            ProgressBar bar = Find<ProgressBar>("PluginDownloadProgress");
-
-            foreach (int status in new[] { 40, 0, -5, 150 })
+            foreach (int last in new[] { 1228, 1232 })
             {
-                Receiver.Post(1228, new IntPtr(status));
+                Show();
+                wizard.PageChain.PageTobeskiped(WizardPageType.Start);
+                wizard.PageChain.PageTobeskiped(WizardPageType.AccountInfo);
+                wizard.NextPage();
+                ProgressBar bar = Find<ProgressBar>("PluginDownloadProgress");
+                foreach (int status in new[] { 40, 0, -5, 150 })
+                {
+                    Receiver.Post(1228, new IntPtr(status));
+                }
+                Pump(() => false, 300);
+                Assert.Equal(40, bar.Value);
+                Assert.Equal(WizardPageType.Progress, CurrentPage);
+
+                Receiver.Post(last, new IntPtr(last == 1228 ? 100 : 1));
+                Assert.True(Pump(() => CurrentPage == WizardPageType.Finish));
+                Assert.Equal(last == 1228 ? 100 : 40, bar.Value);
+                string message = wizard.PageChain.GetCurrentPage().Controls["FinishMessage"].Text;
+                Assert.Equal(last == 1232, message.Contains("updater reported an error"));
+                Assert.Equal("Finish", Find<Button>("Cancelbutton").Text);
+                Assert.False(Find<Button>("NextButton").Visible);
+                wizard.Dispose();
             }
-            Pump(() => false, 300);
-            Assert.Equal(40, bar.Value);
-            Assert.Equal(WizardPageType.Progress, CurrentPage);
-
-            Receiver.Post(1228, new IntPtr(100));
-            Assert.True(Pump(() => CurrentPage == WizardPageType.Finish));
-            Assert.Equal(100, bar.Value);
-            Assert.False(Find<Button>("NextButton").Visible);
-        }
-
-        [Fact]
-        public void Progress_UpdaterErrorEndsOnTheWarningFinish()
-        {
-            Show();
-            wizard.PageChain.PageTobeskiped(WizardPageType.Start);
-            wizard.PageChain.PageTobeskiped(WizardPageType.AccountInfo);
-            wizard.NextPage();
-
-            Receiver.Post(1232, new IntPtr(1));
-            Assert.True(Pump(() => CurrentPage == WizardPageType.Finish));
-            Assert.Contains("updater reported an error", wizard.PageChain.GetCurrentPage().Controls["FinishMessage"].Text);
-            Assert.Equal("Finish", Find<Button>("Cancelbutton").Text);
-            Assert.False(Find<Button>("NextButton").Visible);
         }
 
         [Fact]
