@@ -292,7 +292,7 @@ namespace ConfigurationWizard.Resource {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Restart your computer to finish setting up {0}..
+        ///   Looks up a localized string similar to Restart to finish setting up {0}..
         /// </summary>
         internal static string RestartRequiredText {
             get {
