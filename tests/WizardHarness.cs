@@ -42,10 +42,7 @@ namespace ConfigurationWizard.Tests
         {
             foreach (var (hive, key, name) in Touched)
             {
-                using (RegistryKey k = hive.OpenSubKey(key))
-                {
-                    saved.Add(k?.GetValue(name));
-                }
+                saved.Add(GetValue(hive, key, name));
                 SetValue(hive, key, name, null);
             }
             string stores = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stores.txt");
@@ -68,16 +65,17 @@ namespace ConfigurationWizard.Tests
         /// <summary>Sets a value, or removes it when value is null.</summary>
         protected static void SetValue(RegistryKey hive, string key, string name, object value)
         {
+            if (value == null)
+            {
+                using (RegistryKey k = hive.OpenSubKey(key, true))
+                {
+                    k?.DeleteValue(name, false);
+                }
+                return;
+            }
             using (RegistryKey k = hive.CreateSubKey(key))
             {
-                if (value == null)
-                {
-                    k.DeleteValue(name, false);
-                }
-                else
-                {
-                    k.SetValue(name, value);
-                }
+                k.SetValue(name, value);
             }
         }
 
