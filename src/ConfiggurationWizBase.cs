@@ -205,14 +205,15 @@ namespace ConfigurationWizard
         {
             try
             {
-                RegistryKey regKeyReceiver = Registry.CurrentUser.OpenSubKey(@"Software\Obrotro\Receiver");
-                // A missing key, a missing value or a non-integer value throws and is treated as
-                // disabled.
-                regKeyReceiver.GetValueKind("EnableFTU");
-                int regValue = (int)regKeyReceiver.GetValue("EnableFTU");
-                regKeyReceiver.Close();
+                using (RegistryKey regKeyReceiver = Registry.CurrentUser.OpenSubKey(@"Software\Obrotro\Receiver"))
+                {
+                    // A missing key, a missing value or a non-integer value throws and is treated
+                    // as disabled.
+                    regKeyReceiver.GetValueKind("EnableFTU");
+                    int regValue = (int)regKeyReceiver.GetValue("EnableFTU");
 
-                return regValue != 0;
+                    return regValue != 0;
+                }
             }
             catch (Exception e)
             {

@@ -119,12 +119,13 @@ namespace ConfigurationWizard
                 String BaseRegPoint = "Software\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
                 String BaseRegPointDazzle = "Software\\Obrotro\\Dazzle";
 
-                RegistryKey OurKey = Registry.CurrentUser.CreateSubKey(BaseRegPoint);
-                RegistryKey OurKey1 = Registry.LocalMachine.OpenSubKey(BaseRegPointDazzle);
-
-                String path = (String)OurKey1.GetValue("Launcher");
-                path = path + " -showAppPicker";
-                OurKey.SetValue("SelfService.exe", path);
+                using (RegistryKey OurKey = Registry.CurrentUser.CreateSubKey(BaseRegPoint))
+                using (RegistryKey OurKey1 = Registry.LocalMachine.OpenSubKey(BaseRegPointDazzle))
+                {
+                    String path = (String)OurKey1.GetValue("Launcher");
+                    path = path + " -showAppPicker";
+                    OurKey.SetValue("SelfService.exe", path);
+                }
             }
             catch (Exception e)
             {

@@ -86,12 +86,12 @@ namespace ConfigurationWizard
             try
             {
 
-                RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(DazzleConfigKey);
-                if (regKey != null)
+                using (RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(DazzleConfigKey))
                 {
-                    value = (string)regKey.GetValue("AllowAddStore", "");
-
-                    regKey.Close();
+                    if (regKey != null)
+                    {
+                        value = (string)regKey.GetValue("AllowAddStore", "");
+                    }
                 }
                 return value;
             }

@@ -38,13 +38,14 @@ namespace ConfigurationWizard
 
             try
             {
-                RegistryKey InstallReg = Registry.CurrentUser.OpenSubKey(@"Software\Obrotro\Installer");
-                string value = (string)InstallReg.GetValue("IsFinished");
-                if (value.Equals("true"))
+                using (RegistryKey InstallReg = Registry.CurrentUser.OpenSubKey(@"Software\Obrotro\Installer"))
                 {
-                    isFinished = true;
+                    string value = (string)InstallReg.GetValue("IsFinished");
+                    if (value.Equals("true"))
+                    {
+                        isFinished = true;
+                    }
                 }
-                InstallReg.Close();
             }
             catch (Exception e)
             {
