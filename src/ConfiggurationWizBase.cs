@@ -297,19 +297,16 @@ namespace ConfigurationWizard
                 }
                 else if (m.Msg == 1229)
                 {
-                    string param = Marshal.PtrToStringUni(m.LParam);
-                    handleAccountInfo(param);
+                    handleAccountInfo(Marshal.PtrToStringUni(m.LParam));
 
                 }
                 else if (m.Msg == 1231)
                 {
-                    IntPtr MessageParam = m.LParam;
-                    CtxCompanyName = Marshal.PtrToStringUni(MessageParam);
+                    CtxCompanyName = Marshal.PtrToStringUni(m.LParam);
                 }
                 else if (m.Msg == 1233)
                 {
-                    IntPtr MessageParam = m.LParam;
-                    CertCommonName = Marshal.PtrToStringUni(MessageParam);
+                    CertCommonName = Marshal.PtrToStringUni(m.LParam);
                 }
                 else if (m.Msg == 1228)
                 {
