@@ -582,7 +582,7 @@ namespace ConfigurationWizard
 
         private void donotShowCheckbox_CheckedChanged(object sender, EventArgs e)
         {
-            using (RegistryKey regKeyReceiver = Registry.CurrentUser.OpenSubKey(@"Software\\Obrotro\\Receiver", true))
+            using (RegistryKey regKeyReceiver = Registry.CurrentUser.OpenSubKey(@"Software\Obrotro\Receiver", true))
             {
                 if (regKeyReceiver != null)
                 {
