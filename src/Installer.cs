@@ -32,14 +32,14 @@ namespace ConfigurationWizard
             // Next is relabelled Add Account here and is hidden again below when adding is not
             // allowed.
             ParentWizardForm.ChangeNextButtonName(ConfigurationWizard.Resource.FTUResource.AddAccount);
-            string m_allow_AddStore = GetAllowAddStoreValue();
+            string allowAddStore = GetAllowAddStoreValue();
             StringBuilder store = new StringBuilder(256);
             // The 256 passed must match the builder's capacity. An empty result means no primary
             // store is configured.
             Receiver.GetPrimaryStore(store, 256);
             // A missing key, a missing value or a read error all yield "", so only an explicit "n"
             // or "N" blocks adding an account.
-            if (!String.IsNullOrEmpty(store.ToString()) || m_allow_AddStore.ToLower().Equals("n"))
+            if (!String.IsNullOrEmpty(store.ToString()) || allowAddStore.ToLower().Equals("n"))
             {
                 ParentWizardForm.HideNextButton();
                 // ApplyResources runs first so the formatted Text assigned next is not overwritten
