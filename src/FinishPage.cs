@@ -119,12 +119,12 @@ namespace ConfigurationWizard
                 String BaseRegPoint = "Software\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
                 String BaseRegPointDazzle = "Software\\Obrotro\\Dazzle";
 
-                using (RegistryKey OurKey = Registry.CurrentUser.CreateSubKey(BaseRegPoint))
-                using (RegistryKey OurKey1 = Registry.LocalMachine.OpenSubKey(BaseRegPointDazzle))
+                using (RegistryKey runOnceKey = Registry.CurrentUser.CreateSubKey(BaseRegPoint))
+                using (RegistryKey dazzleKey = Registry.LocalMachine.OpenSubKey(BaseRegPointDazzle))
                 {
-                    String path = (String)OurKey1.GetValue("Launcher");
+                    String path = (String)dazzleKey.GetValue("Launcher");
                     path = path + " -showAppPicker";
-                    OurKey.SetValue("SelfService.exe", path);
+                    runOnceKey.SetValue("SelfService.exe", path);
                 }
             }
             catch (Exception e)
